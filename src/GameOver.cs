@@ -53,15 +53,15 @@ public class GameOver : MonoBehaviour {
 
         if (s == "ReplayBtn")
         {
-            SoundHandler.Instance.PlayClickSound();
+            CSoundManager.Instance.SFXPlayer.Play(Common.SFX_Click);
             mgoBallManager.GetComponent<BallManager>().OnReplayBtnClick();
             UICanvasHandler.Instance.LoadScreen("GamePlayHUDUI");
         }
         else if (s == "HomeBtn")
         {
-            SoundHandler.Instance.PlayClickSound();
+            CSoundManager.Instance.SFXPlayer.Play(Common.SFX_Click);
             mgoBallManager.GetComponent<BallManager>().OnHomeBtnClick();
-            UICanvasHandler.Instance.LoadScreen("MainMenu");
+            UICanvasHandler.Instance.LoadScreen("MainMenuUI");
         }
     }
 

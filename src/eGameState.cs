@@ -1,0 +1,7 @@
+public enum eGameState
+{
+    None,
+    Play,
+    Pause,
+    GameOver
+}

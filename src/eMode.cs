@@ -1,0 +1,7 @@
+public enum eMode
+{
+    None,
+    DropDead,
+    ThreeDown,
+    TimeAttack
+}
