@@ -434,4 +434,72 @@ public class GameTests : IDisposable
         Engine.Run(1.5f);
         Assert.True(car.position.x < 0 && car.position.x > -1200 - 50);
     }
+
+    void Strikes(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Program.Click("Pitch");
+            Engine.Run(4);
+        }
+        Engine.Run(1);
+    }
+
+    [Fact]
+    public void Rules_BallsAreLostOnlyInBallModesAndTheRoundEndsOnce()
+    {
+        Play("LastOneMinute");
+        Strikes(1);
+        Assert.Contains("sound SFX_Strike", Heard());
+        Assert.True(IsOpen("GamePlayHUDUI"));
+        Assert.Equal(eGameState.Play, CRegister._GameManager._CurrentState);
+
+        Play("ThumpyThree");
+        int iRoundsOver = 0;
+        CRegister._EventManager.GameOverEvent += () => iRoundsOver++;
+        for (int i = 0; i < 4; i++)
+            CRegister._ScoreHandler.BallMissed();
+        Assert.Equal(1, iRoundsOver);
+    }
+
+    [Fact]
+    public void Rules_BestScoreIsKeptPerModeAndALowerOneLeavesIt()
+    {
+        Play("DropDead");
+        CRegister._ScoreHandler.AddScore(300);
+        Strikes(1);
+        Assert.Equal("Best: 300", TextOf("Best"));
+        Program.Click("Retry");
+        Engine.Run(1);
+        Strikes(1);
+        Program.Click("Close");
+        Engine.Run(1);
+        Assert.Equal("Score: 0", TextOf("Score"));
+        Assert.Equal("Best: 300", TextOf("Best"));
+
+        Program.Click("Menu");
+        Engine.Run(1);
+        Program.Click("ThumpyThree");
+        Engine.Run(1);
+        CRegister._ScoreHandler.AddScore(100);
+        Strikes(3);
+        Program.Click("Close");
+        Engine.Run(1);
+        Assert.Equal("Best: 100", TextOf("Best"));
+        Assert.Equal(300, PlayerPrefs.GetInt("PlayerBestDropDead"));
+    }
+
+    [Fact]
+    public void Rules_ReviveInTimeAttackSetsFifteenSeconds()
+    {
+        Play("LastOneMinute");
+        CAdmobHelper.Instance.LoadVideoAds();
+        Engine.Run(60);
+        Assert.Equal("Watch video and get extra 15 seconds", TextOf("RewardInfo"));
+        Program.Click("WatchVideo");
+        Engine.Run(3);
+        Assert.InRange(int.Parse(TextOf("Time")), 12, 13);
+        Engine.Run(15);
+        Assert.True(IsOpen("GameOverUI"));
+    }
 }
