@@ -18,7 +18,7 @@ public static class Program
         {
             string[] words = sLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
-            Console.WriteLine("> " + sLine);
+            Console.WriteLine("> " + sLine.Trim());
             try
             {
                 Command(words);
@@ -54,7 +54,16 @@ public static class Program
         if (button == null)
             Console.WriteLine("no active button " + name);
         else
-            button.onClick.Invoke();
+        {
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e);
+            }
+        }
         Engine.Frame();
         return button != null;
     }
