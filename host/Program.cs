@@ -98,7 +98,7 @@ public static class Program
     }
 
     /// <summary>
-    /// Prints the active objects: name, text, button state, and where cameras and balls are.
+    /// Prints the active objects: name, text, button state, where the roots and the bodies are, and any scale.
     /// </summary>
     public static void Look()
     {
@@ -112,7 +112,8 @@ public static class Program
         if (go.GetComponent<Text>() != null) sLine += " \"" + go.GetComponent<Text>().text + "\"";
         if (go.GetComponent<TextMesh>() != null) sLine += " \"" + go.GetComponent<TextMesh>().text + "\"";
         if (go.GetComponent<Button>() != null) sLine += go.GetComponent<Button>().interactable ? " [button]" : " [button, disabled]";
-        if (go.GetComponent<Camera>() != null || go.GetComponent<Ball>() != null) sLine += " at " + go.transform.position;
+        if (go.transform.parent == null || go.GetComponent<Rigidbody>() != null) sLine += " at " + go.transform.position;
+        if (go.transform.localScale != Vector3.one) sLine += " scale " + go.transform.localScale;
         Console.WriteLine(sLine);
         foreach (Transform child in go.transform.mChildren)
             if (child.gameObject.activeSelf) Print(child.gameObject, indent + "  ");
