@@ -6,7 +6,7 @@ using UnityEngine;
 public class CSocialHandler : MonoBehaviour
 {
     static CSocialHandler _Instance;
-    public Dictionary<string, int> Boards = new Dictionary<string, int>();
+    Dictionary<string, int> mBoards = new Dictionary<string, int>();
 
     public static CSocialHandler Instance
     {
@@ -24,14 +24,14 @@ public class CSocialHandler : MonoBehaviour
     public void ReportScore(int score, string board)
     {
         int iBest;
-        if (!Boards.TryGetValue(board, out iBest) || score > iBest) Boards[board] = score;
+        if (!mBoards.TryGetValue(board, out iBest) || score > iBest) mBoards[board] = score;
         Debug.Log("leaderboard " + board + " reported " + score);
     }
 
     public void ShowLeaderboardUI()
     {
         Debug.Log("leaderboard shown");
-        foreach (KeyValuePair<string, int> board in Boards) Debug.Log("leaderboard " + board.Key + " best " + board.Value);
+        foreach (KeyValuePair<string, int> board in mBoards) Debug.Log("leaderboard " + board.Key + " best " + board.Value);
     }
 
     public void DoShare() { Debug.Log("share"); }

@@ -316,7 +316,7 @@ public class GameTests : IDisposable
         Engine.Run(1);
         Assert.Equal("Score: " + iScore, TextOf("Score"));
         Assert.Equal("Best: " + iScore, TextOf("Best"));
-        Assert.Equal(iScore, CSocialHandler.Instance.Boards["LEADERBOARD_ID_THREE_DOWN"]);
+        Assert.Contains("leaderboard LEADERBOARD_ID_THREE_DOWN reported " + iScore, Heard());
 
         Program.Click("Retry");
         Engine.Run(1);
