@@ -112,7 +112,7 @@ public static class Program
         if (go.GetComponent<Text>() != null) sLine += " \"" + go.GetComponent<Text>().text + "\"";
         if (go.GetComponent<TextMesh>() != null) sLine += " \"" + go.GetComponent<TextMesh>().text + "\"";
         if (go.GetComponent<Button>() != null) sLine += go.GetComponent<Button>().interactable ? " [button]" : " [button, disabled]";
-        if (go.transform.parent == null || go.GetComponent<Rigidbody>() != null) sLine += " at " + go.transform.position;
+        if (go.transform.parent == null || go.transform is RectTransform || go.GetComponent<Rigidbody>() != null) sLine += " at " + go.transform.position;
         if (go.transform.localScale != Vector3.one) sLine += " scale " + go.transform.localScale;
         Console.WriteLine(sLine);
         foreach (Transform child in go.transform.mChildren)
