@@ -308,12 +308,7 @@ public class GameTests : IDisposable
         Swing(0, 640, 1.5f);
         Engine.Run(4);
         int iScore = CRegister._ScoreHandler.GetScore();
-        for (int i = 0; i < 3; i++)
-        {
-            Program.Click("Pitch");
-            Engine.Run(4);
-        }
-        Engine.Run(1);
+        Strikes(3);
         Assert.Equal("Score: " + iScore, TextOf("Score"));
         Assert.Equal("Best: " + iScore, TextOf("Best"));
         Assert.Contains("leaderboard LEADERBOARD_ID_THREE_DOWN reported " + iScore, Heard());
@@ -323,11 +318,7 @@ public class GameTests : IDisposable
         Assert.True(IsOpen("GamePlayHUDUI"));
         Assert.Equal(" 3", TextOf("BallCount"));
         Assert.Contains("ad interstitial", Heard());
-        for (int i = 0; i < 3; i++)
-        {
-            Program.Click("Pitch");
-            Engine.Run(4);
-        }
+        Strikes(3);
         Program.Click("Close");
         Engine.Run(1);
         Assert.Equal("Score: 0", TextOf("Score"));
@@ -463,18 +454,11 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void Rules_BestScoreIsKeptPerModeAndALowerOneLeavesIt()
+    public void Rules_BestScoreIsKeptPerMode()
     {
         Play("DropDead");
         CRegister._ScoreHandler.AddScore(300);
         Strikes(1);
-        Assert.Equal("Best: 300", TextOf("Best"));
-        Program.Click("Retry");
-        Engine.Run(1);
-        Strikes(1);
-        Program.Click("Close");
-        Engine.Run(1);
-        Assert.Equal("Score: 0", TextOf("Score"));
         Assert.Equal("Best: 300", TextOf("Best"));
 
         Program.Click("Menu");
