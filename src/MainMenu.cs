@@ -121,7 +121,7 @@ public class MainMenu : GUIItemsManager
         mbisLoaded = true;
     }
 
-    void FixedUpdate()
+    void Update()
     { 
         // Back asks for confirmation through a native dialog. Choosing NO does nothing.
         if(Input.GetKeyDown(KeyCode.Escape))

@@ -64,7 +64,6 @@ public class ReviveScreen : GUIItemsManager {
     {
         UICanvasHandler.Instance.DestroyScreen(gameObject);
         UICanvasHandler.Instance.LoadScreen("GamePlayHUDUI");
-        CRegister._EventManager.VideoCompleted();
     }
 
     public override void OnKeyPressed()

@@ -97,8 +97,8 @@ public class ScoreHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// The revive grant sets one ball, or 15 seconds in Time Attack. It sets rather than adds,
-    /// because the revive screen raises VideoCompleted twice for one video.
+    /// The revive grant sets one ball, or 15 seconds in Time Attack, rather than adding to what is
+    /// left.
     /// </summary>
     void OnVideoWatched()
     {

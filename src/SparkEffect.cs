@@ -53,6 +53,7 @@ public class SparkEffect : MonoBehaviour
         transform.localPosition = mvInitial;
         _AlphaValue = 0f;
         _Color.a = 0f;
+        GetComponent<Image>().color = _Color;
         // Clearing the latch lets the next enable fade in again.
         mbreduce = false;
     }

@@ -96,6 +96,9 @@ public class GameTests : IDisposable
         Assert.True(IsOpen("Spark1"));
         Engine.Run(2);
         Assert.True(IsOpen("Spark2") && !IsOpen("Spark1"));
+        while (!IsOpen("Spark1"))
+            Engine.Frame();
+        Assert.Equal(0, GameObject.Find("Spark1").GetComponent<Image>().color.a);
 
         Program.Click("MoreGames");
         Program.Click("LeaderBoard");
@@ -284,8 +287,11 @@ public class GameTests : IDisposable
         Program.Click("Pitch");
         Engine.Run(4);
         Assert.Equal("Watch video and get extra chance", TextOf("RewardInfo"));
+        int iGrants = 0;
+        CRegister._EventManager.VideoWatched += () => iGrants++;
         Program.Click("WatchVideo");
         Engine.Run(1);
+        Assert.Equal(1, iGrants);
         Assert.True(IsOpen("GamePlayHUDUI") && !IsOpen("RevivePopUp"));
         Assert.Equal(" 1", TextOf("BallCount"));
         Program.Click("Pitch");
