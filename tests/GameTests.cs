@@ -96,7 +96,7 @@ public class GameTests : IDisposable
         Assert.True(IsOpen("Spark1"));
         Engine.Run(2);
         Assert.True(IsOpen("Spark2") && !IsOpen("Spark1"));
-        while (!IsOpen("Spark1"))
+        for (int i = 0; i < 600 && !IsOpen("Spark1"); i++)
             Engine.Frame();
         Assert.Equal(0, GameObject.Find("Spark1").GetComponent<Image>().color.a);
 
