@@ -17,6 +17,10 @@ public class SettingScreen : GUIItemsManager {
     void Start()
     {
         Init();
+        // A fresh screen's toggles show On; each is put in step with the mute it flips.
+        foreach (GUIToggleButton toggle in GetComponentsInChildren<GUIToggleButton>())
+            if ((toggle.name == "Sound" ? CSoundManager.Instance.SFXPlayer : CSoundManager.Instance.MusicPlayer).Mute)
+                toggle.onNextButton(null);
     }
 
     public override void OnButtonCallBack(GUIItem item)

@@ -361,6 +361,7 @@ public class GameTests : IDisposable
 
         Program.Click("Settings");
         Engine.Run(1);
+        Assert.Equal("Sound", GameObject.Find("Off").transform.parent.name);
         Program.Click("Cancel");
         Engine.Run(1);
         Assert.True(IsOpen("MainMenuUI"));
