@@ -271,7 +271,7 @@ public class BallManager : MonoBehaviour
     public void CreateBall()
     {
         mbTouchBeganInitializer = false;
-        GameObject goBall = Instantiate(_goBall) as GameObject;
+        GameObject goBall = Instantiate(_goBall);
         goBall.transform.parent = this.transform;
         BallList.Add(goBall);
     }

@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour
         // Any existing session is destroyed first, so replay never leaves two gameplay roots
         // alive.
         UnloadGameplayHandler();
-        mgoGameplayHandler = (GameObject)Instantiate(_goGameplayHandler);
+        mgoGameplayHandler = Instantiate(_goGameplayHandler);
         print("sv");
     }
 

@@ -20,8 +20,8 @@ public class GameplayHandler : MonoBehaviour
 
         // Re-arms the pitch button flag before a fresh ball manager starts.
         PlayerPrefs.SetInt("PitchBtn", 1);
-        mgoBallManager = (GameObject)Instantiate(_goBallManager);
-        mgoObstacles = (GameObject)Instantiate(_goObstacles);
+        mgoBallManager = Instantiate(_goBallManager);
+        mgoObstacles = Instantiate(_goObstacles);
     }
 
     public void UnloadBallManager()

@@ -25,7 +25,7 @@ public class UICanvasHandler : MonoBehaviour
         {
             if (goScreen.name == name)
             {
-                GameObject goCopy = (GameObject)Instantiate(goScreen);
+                GameObject goCopy = Instantiate(goScreen);
                 goCopy.name = name;
                 goCopy.transform.parent = transform;
             }
