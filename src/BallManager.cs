@@ -147,8 +147,8 @@ public class BallManager : MonoBehaviour
 
                     // The timing and vForce values here are computed but never applied. Only
                     // vFlickForce changes velocity.
-                    float fTouchTIme = Time.time - mfStartTouchTime;
-                    float fSpeed = fDist / fTouchTIme;
+                    float fTouchTime = Time.time - mfStartTouchTime;
+                    float fSpeed = fDist / fTouchTime;
                     Vector3 vForce = new Vector3(Mathf.Cos(fAngle * Mathf.Deg2Rad) * fSpeed * 0.1F, Mathf.Sin(fAngle * Mathf.Deg2Rad) * fSpeed * 0.1F, 0);
                     vForce *= -1.0f;
 

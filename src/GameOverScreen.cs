@@ -55,39 +55,39 @@ public class GameOverScreen : GUIItemsManager
     {
         // If the mode matches no case, the score goes to the generic "PlayerBest" key and is not
         // reported to any leaderboard.
-        string sTempKey = "PlayerBest";
-        int miScore = CRegister._ScoreHandler.GetScore();
+        string sBestKey = "PlayerBest";
+        int iScore = CRegister._ScoreHandler.GetScore();
         
         switch (CRegister._GameManager._CurrentMode)
         {
             case eMode.DropDead:
-               CSocialHandler.Instance.ReportScore(miScore, "LEADERBOARD_ID_DROP_DEAD");
-                sTempKey = "PlayerBestDropDead";
+               CSocialHandler.Instance.ReportScore(iScore, "LEADERBOARD_ID_DROP_DEAD");
+                sBestKey = "PlayerBestDropDead";
                 break;
             case eMode.ThreeDown:
-                CSocialHandler.Instance.ReportScore(miScore, "LEADERBOARD_ID_THREE_DOWN");
-                sTempKey = "PlayerBestThreeDown";
+                CSocialHandler.Instance.ReportScore(iScore, "LEADERBOARD_ID_THREE_DOWN");
+                sBestKey = "PlayerBestThreeDown";
                 break;
             case eMode.TimeAttack:
-                CSocialHandler.Instance.ReportScore(miScore, "LEADERBOARD_ID_TIME_ATTACK");
-                sTempKey = "PlayerBestTimeAttack";
+                CSocialHandler.Instance.ReportScore(iScore, "LEADERBOARD_ID_TIME_ATTACK");
+                sBestKey = "PlayerBestTimeAttack";
                 break;
         }
 
         // A missing key reads as 0, so the first non-negative score always becomes the best.
-        int miBest = PlayerPrefs.GetInt(sTempKey);
+        int iBest = PlayerPrefs.GetInt(sBestKey);
 
-        _ScoreText.text = "Score: " + miScore.ToString();
+        _ScoreText.text = "Score: " + iScore.ToString();
 
         // The comparison is <=, so an equal score rewrites the same value and is shown as the
         // best.
-        if (miBest <= miScore)
+        if (iBest <= iScore)
         {
-            PlayerPrefs.SetInt(sTempKey, miScore);
-            _BestScoreText.text = "Best: " + miScore.ToString();
+            PlayerPrefs.SetInt(sBestKey, iScore);
+            _BestScoreText.text = "Best: " + iScore.ToString();
         }
         else
-            _BestScoreText.text = "Best: " + miBest.ToString();        
+            _BestScoreText.text = "Best: " + iBest.ToString();        
     }
 
     /// <summary>

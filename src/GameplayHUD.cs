@@ -32,20 +32,20 @@ public class GameplayHUD : GUIItemsManager
         CRegister._EventManager.RetryEvent += OnRetry;
     }
 
-    int x = 0;
+    int miFadeStep = 0;
     /// <summary>
     /// This runs every 0.05s and lowers the volume by 0.08 each call. After 10 calls (0.5s) the
     /// volume has fallen by 0.8 in total; it is then set to 0.2, the gameplay music starts, and the
-    /// repeat stops. Resetting x lets a later HUD repeat the fade.
+    /// repeat stops. Resetting the step count lets a later HUD repeat the fade.
     /// </summary>
     void SetBGVolume()
     {
-        x += 1;
+        miFadeStep += 1;
         CSoundManager.Instance.MusicPlayer.Volume -= 0.08f;
 
-        if(x == 10)
+        if(miFadeStep == 10)
         {
-            x = 0;
+            miFadeStep = 0;
             CSoundManager.Instance.MusicPlayer.Volume = 0.2f;
             CSoundManager.Instance.MusicPlayer.Play(Common.Music_BG);
 

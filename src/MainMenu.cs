@@ -126,14 +126,14 @@ public class MainMenu : GUIItemsManager
         // Back asks for confirmation through a native dialog. Choosing NO does nothing.
         if(Input.GetKeyDown(KeyCode.Escape))
         {
-            AndroidNativeDialogueData mData = new AndroidNativeDialogueData();
-            mData._Title = "Quit Application";
-            mData._Message = "Are you sure you want to quit ?";
-            mData._ButtonPositive = "YES";
-            mData._ButtonNegative = "NO";
-            mData._PositiveResponse = OnQuit;
-            mData._NegativeResponse = OnDontQuit;
-            AndroidNativeDialogue.CreateNewDialogue(mData);
+            AndroidNativeDialogueData dialogueData = new AndroidNativeDialogueData();
+            dialogueData._Title = "Quit Application";
+            dialogueData._Message = "Are you sure you want to quit ?";
+            dialogueData._ButtonPositive = "YES";
+            dialogueData._ButtonNegative = "NO";
+            dialogueData._PositiveResponse = OnQuit;
+            dialogueData._NegativeResponse = OnDontQuit;
+            AndroidNativeDialogue.CreateNewDialogue(dialogueData);
         }
     }
 
