@@ -250,7 +250,7 @@ public class BallManager : MonoBehaviour
             mbStartMoveCam = false;
 
             Camera.main.transform.position = new Vector3(0.0f, 0.0f, -10.0f);
-            Camera.main.transform.eulerAngles = new Vector3(0.0f, 00.0f, 0.0F);
+            Camera.main.transform.eulerAngles = Vector3.zero;
 
             mvCamInitialPos = Camera.main.transform.position;
 

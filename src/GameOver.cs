@@ -49,15 +49,13 @@ public class GameOver : MonoBehaviour {
 
     public void OnBtnClicked(GameObject goButton)
     {
-        string s = goButton.name;
-
-        if (s == "ReplayBtn")
+        if (goButton.name == "ReplayBtn")
         {
             CSoundManager.Instance.SFXPlayer.Play(Common.SFX_Click);
             mgoBallManager.GetComponent<BallManager>().OnReplayBtnClick();
             UICanvasHandler.Instance.LoadScreen("GamePlayHUDUI");
         }
-        else if (s == "HomeBtn")
+        else if (goButton.name == "HomeBtn")
         {
             CSoundManager.Instance.SFXPlayer.Play(Common.SFX_Click);
             mgoBallManager.GetComponent<BallManager>().OnHomeBtnClick();

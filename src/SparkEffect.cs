@@ -12,7 +12,7 @@ public class SparkEffect : MonoBehaviour
     private bool mbreduce; //to reduce alpha value
 
     private Color _Color; //Color of image
-    private Vector3 mvInitial; //Initial pozition
+    private Vector3 mvInitial; //Initial position
 
     void OnEnable()
     {

@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job driven from the start as a player drives it: scenes, clicks, keys, swipes and waits.
+/// Each part of the game, driven from the start as a player drives it: scenes, clicks, keys, swipes and waits.
 /// </summary>
 public class GameTests : IDisposable
 {
